@@ -81,7 +81,7 @@
                                                 </asp:TemplateField>
                                                 <asp:TemplateField HeaderText="Dates">
                                                     <ItemTemplate>
-                                                        <asp:UpdatePanel ID="upTopicDate" runat="server">
+                                                        <asp:UpdatePanel ID="upTopicDate" runat="server" UpdateMode="Conditional">
                                                             <ContentTemplate>
                                                                 <asp:GridView ID="grdTopicDates" runat="server" AutoGenerateColumns="false" ShowFooter="true" DataKeyNames="SyllabusTopicId"
                                                                     CssClass="table table-condensed" OnRowDataBound="grdTopicDates_RowDataBound" OnRowCommand="grdTopicDates_RowCommand"

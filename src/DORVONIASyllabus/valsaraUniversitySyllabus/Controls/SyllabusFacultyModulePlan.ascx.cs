@@ -1122,7 +1122,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                 FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvGradeExam);
                 updForList.Update();
-                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, GetType(), "Success", "alert('Record Saved Successfully.');", false);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, GetType(), "Success", "alert('Record Saved Successfully.');", true);
             }
             catch (Exception Ed)
             {
@@ -1241,7 +1241,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         gv.EditIndex = -1;
         FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gv);
         updForList.Update();
-        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, GetType(), "Success", "alert('Record Saved Successfully.');", false);
+        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, GetType(), "Success", "alert('Record Saved Successfully.');", true);
         #endregion
     }
 
