@@ -640,12 +640,12 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
             if (buffData != null)
             {
-                System.IO.File.WriteAllBytes(SyllabusQuestionBankFile + "\\" + FileNameF, buffData);                
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(SyllabusQuestionBankFile, FileNameF), buffData);                
             }
 
             if (buffData2 != null)
             {
-                System.IO.File.WriteAllBytes(SyllabusQuestionBankFile + "\\" + fileName2, buffData2);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(SyllabusQuestionBankFile, fileName2), buffData2);
             }
 
             string QueryType = "2";
@@ -1592,8 +1592,8 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         try
         {
             string DocumentTypeID = e.CommandArgument.ToString();
-            Label lblSemesterID = (e.Item.Parent.Parent.FindControl("lblSemesterID") as Label);
-            Label lblStreamID = (e.Item.Parent.Parent.FindControl("lblStreamID") as Label);
+            Label lblSemesterID = (dlSemesterWise.Items[0].FindControl("lblSemesterID") as Label);
+            Label lblStreamID = (dlSemesterWise.Items[0].FindControl("lblStreamID") as Label);
             Label lblDocumentTypeDetails = (e.Item.FindControl("lbDocumentTypeDetails") as Label);
 
             SqlParameter[] aparam = new SqlParameter[6];
@@ -1710,7 +1710,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            string LoginType = this.ViewState["LoginType"].ToString();
+            string LoginType = Session["UserType"].ToString();
             string CommandName = e.CommandName.ToString();
             string CommandArgument = e.CommandArgument.ToString();
 

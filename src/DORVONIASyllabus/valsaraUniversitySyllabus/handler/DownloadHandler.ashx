@@ -1,0 +1,34 @@
+<%@ WebHandler Language="C#" Class="DownloadHandler" %>
+
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Web;
+
+// Sends an exam file: the file at PDFPathNew, or the question file of the exam paper ExamPaperDetailId.
+public class DownloadHandler : IHttpHandler
+{
+    public void ProcessRequest(HttpContext context)
+    {
+        string FilePath = context.Request.QueryString["PDFPathNew"];
+
+        if (context.Request.QueryString["ExamPaperDetailId"] != null)
+        {
+            SqlConnection conCampus = new SqlConnection(ConfigurationManager.ConnectionStrings["MELSARIXCampusConnectionString"].ToString());
+            SqlParameter[] aparam = new SqlParameter[1];
+            aparam[0] = new SqlParameter("@ExamPaperDetailId", context.Request.QueryString["ExamPaperDetailId"]);
+            FilePath = SqlHelper.ExecuteScalar(conCampus, CommandType.StoredProcedure, "procGetExamPaperDetail", aparam).ToString();
+        }
+
+        context.Response.ContentType = "application/pdf";
+        context.Response.AddHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(FilePath));
+        context.Response.TransmitFile(context.Server.MapPath(FilePath));
+    }
+
+    public bool IsReusable
+    {
+        get { return false; }
+    }
+}
