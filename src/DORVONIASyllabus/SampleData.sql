@@ -18,11 +18,14 @@ INSERT INTO SyllabusTopic VALUES (111, 11, 'Arrays'), (112, 11, 'Linked Lists'),
 INSERT INTO FacultyWiseModuleTopicDatePlanning (EmpCode, ModuleTopicId, StreamId, ClassId, SemesterId, AcademicYear, PlanningDate, Remarks, LabBatch,
   VerifyStatus, VerifiedBy, VerifiedRemarks) VALUES
   (3001, 111, 1, 1, 3, '2026', '2026-07-06', 'Introduction', '', NULL, NULL, NULL),
-  (3001, 112, 1, 1, 3, '2026', '2026-07-13', 'Verified plan', '', 'A', 2001, 'Fine');
+  (3001, 112, 1, 1, 3, '2026', '2026-07-13', 'Verified plan', '', 'A', 2001, 'Fine'),
+  (3001, 132, 1, 1, 3, '2026', '2026-07-20', 'Second lab', 'B1', NULL, NULL, NULL),
+  (3002, 211, 1, 2, 5, '2026', '2026-07-08', 'Process model', '', NULL, NULL, NULL);
 INSERT INTO SubjectChapterQuestionType VALUES (1, 'Short Answer', 3), (2, 'Long Answer', 1);
 INSERT INTO SubjectChapterQuestionAnswer (ModuleId, AcademicYear, StreamId, SemesterId, ClassId, SubjectId, SubjectChapterQuestionTypeId,
   QuestionTitle, QuestionDescription, AnswerDescription, EmpCode) VALUES
-  (11, '2026', 1, 3, 1, 301, 2, 'Explain dynamic arrays', 'Describe how a dynamic array grows.', 'It doubles its capacity.', 3001);
+  (11, '2026', 1, 3, 1, 301, 2, 'Explain dynamic arrays', 'Describe how a dynamic array grows.', 'It doubles its capacity.', 3001),
+  (12, '2026', 1, 3, 1, 301, 1, 'Define a binary tree', 'What is a binary tree?', 'Each node has at most two children.', 3001);
 INSERT INTO ExamType VALUES (1, 'Mid Semester 1', 1), (2, 'Mid Semester 2', 1);
 INSERT INTO ExamPaperDetail VALUES (1, '2026', 1, 3, 1, 1, 301, '~/ExamPapers/DS-MID1-Question.pdf', '~/ExamPapers/DS-MID1-Answer.pdf'),
   (2, '2026', 1, 3, 1, 2, 301, '', '');

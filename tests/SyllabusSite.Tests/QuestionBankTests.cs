@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using System.Text;
+using Xunit;
+using static Site;
+
+public class QuestionBankTests
+{
+    static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.1\n% question bank test\n%%EOF\n");
+
+    static Site Bank(int module)
+    {
+        var site = Viewing("3001");
+        site.Click("lnkbtnSubject");
+        site.Click("lnkQueBank", module);
+        return site;
+    }
+
+    static Dictionary<string, string> Question(string type, string title) => new()
+    {
+        [Uc + "drpQuestionType"] = type, [Uc + "txtQuestionTitle"] = title, [Uc + "txtQueDescription"] = "Describe it.",
+        [Uc + "txtAnswerDesc"] = "Like this.", [Uc + "btnSavePEOSub"] = "Save",
+    };
+
+    [Fact]
+    public void OpeningShowsTheModuleItsQuestionsAndThePlannedCountOfEachType()
+    {
+        var site = Bank(0);
+        Assert.Contains("$('#mdldvPopupSerFeesData').modal('show');", site.Html);
+        Assert.Equal("Arrays and Lists", site.Text("lblQue"));
+        Assert.Contains("Explain dynamic arrays", site.Html);
+        Assert.Matches(@"<td>Long Answer</td><td>1</td><td>1</td>", site.Html.Replace("\t", "").Replace("\n", "").Replace("\r", ""));
+        Assert.Contains(">Short Answer</option>", site.Html);
+    }
+
+    [Fact]
+    public void SavingANewQuestionWritesItsFilesIntoTheQuestionBankFolderAndListsIt()
+    {
+        var site = Bank(0);
+        site.Post(Question("1", "Define an array"), (Uc + "flu1Que", "array question.pdf", Pdf), (Uc + "flu1Ans", "array-answer.pdf", Pdf));
+        Assert.Contains("alert('Record Saved Successfully.');", site.Html);
+        Assert.Contains("Define an array", site.Html);
+        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        Assert.Contains("Define an array", site.Tag("txtQuestionTitle"));
+        string answerFile = Attr(site.Tag("lnkDownloadAns"), "href");
+        Assert.Contains("SyllabusQuestionBank/3001array-answer", answerFile);
+        Assert.Equal(Encoding.ASCII.GetString(Pdf), new Site().Get(answerFile.TrimStart('.', '/')));
+    }
+
+    [Fact]
+    public void EditingAQuestionFillsTheFormAndSavesTheChange()
+    {
+        var site = Bank(0);
+        site.Click("LnkSubjectChapterQuestionAnswerId$");
+        Assert.Contains("Explain dynamic arrays", site.Tag("txtQuestionTitle"));
+        Assert.Contains("It doubles its capacity.", site.Html);
+        site.Post(Question("2", "Explain dynamic arrays and their growth"));
+        Assert.Contains("Record Saved Successfully.", site.Html);
+        Assert.Contains("Explain dynamic arrays and their growth", site.Html);
+    }
+
+    [Fact]
+    public void AFileOfAnotherTypeOrATypeAtItsMaximumSavesNothing()
+    {
+        var site = Bank(0);
+        site.Post(Question("1", "Refused upload"), (Uc + "flu1Que", "notes.txt", Pdf));
+        Assert.Contains("Please Valid File For Question.", site.Html);
+        site.Post(Question("1", "Refused answer"), (Uc + "flu1Ans", "answer.docx", Pdf));
+        Assert.Contains("Please Valid File For Answer.", site.Html);
+        site.Click("lnkQueBank");
+        site.Post(Question("2", "One long answer too many"));
+        Assert.Contains("Maximum Question Already Enter For this Question Type.", site.Html);
+        site.Click("lnkQueBank");
+        Assert.DoesNotContain("Refused", site.Html);
+        Assert.DoesNotContain("One long answer too many", site.Html);
+    }
+
+    [Fact]
+    public void DeletingAQuestionRefreshesTheList()
+    {
+        var site = Bank(1);
+        Assert.Contains("Define a binary tree", site.Html);
+        site.Click("LnkSubjectChapterQuestionAnswerIdDele");
+        Assert.Contains("Record Deleted Successfully.", site.Html);
+        Assert.DoesNotContain("Define a binary tree", site.Html);
+    }
+
+    [Fact]
+    public void CancelClearsTheFormAndCloseHidesTheModal()
+    {
+        var site = Bank(0);
+        site.Click("LnkSubjectChapterQuestionAnswerId$");
+        site.Button("btnCancelPEOSub", "Cancel");
+        Assert.DoesNotContain("value=", site.Tag("txtQuestionTitle"));
+        Assert.Equal("0", Attr(site.Tag("hfSubjectChapterQuestionAnswerIdQue"), "value"));
+        site.Click("lnkCloseFeesSe");
+        Assert.Contains("$('#mdldvPopupSerFeesData').modal('hide');", site.Html);
+    }
+}
