@@ -3,7 +3,6 @@
 // server report lists no rendering extensions.
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -25,7 +24,6 @@ namespace Microsoft.Reporting.WebForms
 
     public interface IReportServerCredentials
     {
-        ICredentials NetworkCredentials { get; }
     }
 
     public class ReportParameter

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using Microsoft.Reporting.WebForms;
 
 public class CustomReportCredentials : IReportServerCredentials
@@ -13,10 +12,5 @@ public class CustomReportCredentials : IReportServerCredentials
         _UserName = UserName;
         _PassWord = PassWord;
         _DomainName = DomainName;
-    }
-
-    public ICredentials NetworkCredentials
-    {
-        get { return new NetworkCredential(_UserName, _PassWord, _DomainName); }
     }
 }
