@@ -1,5 +1,7 @@
-// Stand-in for AjaxControlToolkit's AsyncFileUpload: a plain file input that raises
-// UploadedComplete on the post that carries its file (no asynchronous upload frame).
+// Stand-in for AjaxControlToolkit's AsyncFileUpload: as soon as a file is chosen, the browser posts
+// the page's form with that file on its own (marked with AsyncFileUploadID); on that post the control
+// raises UploadedComplete, keeps the file's name and bytes and ends the request before any other
+// control's event, so the instance answers for the file on a later request.
 using System;
 using System.IO;
 using System.Web;
@@ -16,16 +18,21 @@ namespace AjaxControlToolkit
 
     public class AsyncFileUpload : WebControl
     {
+        const string UploadKey = "AsyncFileUploadID";
+
+        // Posts the form, with its view state and this input's file, but no event target.
+        const string UploadScript = "var f = this.form, d = new FormData(f); d.set('__EVENTTARGET', ''); d.set('__EVENTARGUMENT', '');"
+            + " fetch(f.action + (f.action.indexOf('?') < 0 ? '?' : '&') + '" + UploadKey + "=' + this.id, { method: 'POST', body: d, credentials: 'same-origin' });";
+
+        byte[] fileBytes;
+
         public event AsyncFileUploadEventHandler UploadedComplete;
 
-        public HttpPostedFile PostedFile
-        {
-            get { return Page.Request.Files[UniqueID]; }
-        }
+        public HttpPostedFile PostedFile { get; private set; }
 
         public Stream FileContent
         {
-            get { return PostedFile.InputStream; }
+            get { return new MemoryStream(fileBytes); }
         }
 
         public byte[] GetBytesFromStream(Stream stream)
@@ -39,22 +46,26 @@ namespace AjaxControlToolkit
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (PostedFile != null && PostedFile.FileName != "" && UploadedComplete != null)
+            HttpPostedFile file = Page.Request.Files[UniqueID];
+            if (Page.Request.QueryString[UploadKey] != ClientID || file == null || file.FileName == "")
+            {
+                return;
+            }
+            PostedFile = file;
+            fileBytes = GetBytesFromStream(file.InputStream);
+            if (UploadedComplete != null)
             {
                 UploadedComplete(this, new AsyncFileUploadEventArgs());
             }
-        }
-
-        protected override void OnPreRender(EventArgs e)
-        {
-            base.OnPreRender(e);
-            Page.Form.Enctype = "multipart/form-data";
+            Page.Response.Clear();
+            Page.Response.End();
         }
 
         protected override void Render(HtmlTextWriter writer)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "file");
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute("onchange", UploadScript);
             AddAttributesToRender(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();

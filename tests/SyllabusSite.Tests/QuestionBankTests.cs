@@ -21,6 +21,15 @@ public class QuestionBankTests
         [Uc + "txtAnswerDesc"] = "Like this.", [Uc + "btnSavePEOSub"] = "Save",
     };
 
+    // Save as the browser sends it, an async post of the question bank's panel: returns the panel's delta, and the page stays as it was.
+    static string Save(Site site, string type, string title)
+    {
+        string page = site.Html;
+        string delta = site.Async(Uc + "upnlFeesData", Question(type, title), Uc + "btnSavePEOSub");
+        site.Html = page;
+        return delta;
+    }
+
     [Fact]
     public void OpeningShowsTheModuleItsQuestionsAndThePlannedCountOfEachType()
     {
@@ -36,9 +45,12 @@ public class QuestionBankTests
     public void SavingANewQuestionWritesItsFilesIntoTheQuestionBankFolderAndListsIt()
     {
         var site = Bank(0);
-        site.Post(Question("1", "Define an array"), (Uc + "flu1Que", "array question.pdf", Pdf), (Uc + "flu1Ans", "array-answer.pdf", Pdf));
-        Assert.Contains("alert('Record Saved Successfully.');", site.Html);
-        Assert.Contains("Define an array", site.Html);
+        site.Upload("flu1Que", "array question.pdf", Pdf);
+        site.Upload("flu1Ans", "array-answer.pdf", Pdf);
+        string delta = Save(site, "1", "Define an array");
+        Assert.Contains("Record Saved Successfully.", delta);
+        Assert.Contains("Define an array", delta);
+        site.Click("lnkQueBank");
         site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
         Assert.Contains("Define an array", site.Tag("txtQuestionTitle"));
         string answerFile = Attr(site.Tag("lnkDownloadAns"), "href");
@@ -53,22 +65,20 @@ public class QuestionBankTests
         site.Click("LnkSubjectChapterQuestionAnswerId$");
         Assert.Contains("Explain dynamic arrays", site.Tag("txtQuestionTitle"));
         Assert.Contains("It doubles its capacity.", site.Html);
-        site.Post(Question("2", "Explain dynamic arrays and their growth"));
-        Assert.Contains("Record Saved Successfully.", site.Html);
-        Assert.Contains("Explain dynamic arrays and their growth", site.Html);
+        string delta = Save(site, "2", "Explain dynamic arrays and their growth");
+        Assert.Contains("Record Saved Successfully.", delta);
+        Assert.Contains("Explain dynamic arrays and their growth", delta);
     }
 
     [Fact]
     public void AFileOfAnotherTypeOrATypeAtItsMaximumSavesNothing()
     {
         var site = Bank(0);
-        site.Post(Question("1", "Refused upload"), (Uc + "flu1Que", "notes.txt", Pdf));
-        Assert.Contains("Please Valid File For Question.", site.Html);
-        site.Post(Question("1", "Refused answer"), (Uc + "flu1Ans", "answer.docx", Pdf));
-        Assert.Contains("Please Valid File For Answer.", site.Html);
-        site.Click("lnkQueBank");
-        site.Post(Question("2", "One long answer too many"));
-        Assert.Contains("Maximum Question Already Enter For this Question Type.", site.Html);
+        site.Upload("flu1Que", "notes.txt", Pdf);
+        Assert.Contains("Please Valid File For Question.", Save(site, "1", "Refused upload"));
+        site.Upload("flu1Ans", "answer.docx", Pdf);
+        Assert.Contains("Please Valid File For Answer.", Save(site, "1", "Refused answer"));
+        Assert.Contains("Maximum Question Already Enter For this Question Type.", Save(site, "2", "One long answer too many"));
         site.Click("lnkQueBank");
         Assert.DoesNotContain("Refused", site.Html);
         Assert.DoesNotContain("One long answer too many", site.Html);

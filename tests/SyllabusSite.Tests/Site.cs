@@ -58,13 +58,21 @@ public sealed class Site
     public string Click(string namePart, int nth = 0) => Post(new() { ["__EVENTTARGET"] = Targets(namePart)[nth] });
 
     // An async post as an UpdatePanel sends it: Html then holds the delta that the browser applies.
-    public string Async(string panel, Dictionary<string, string> set)
+    public string Async(string panel, Dictionary<string, string> set, string source = null)
     {
-        set["ScriptManager1"] = panel + "|" + set["__EVENTTARGET"];
+        set["ScriptManager1"] = panel + "|" + (source ?? set["__EVENTTARGET"]);
         set["__ASYNCPOST"] = "true";
         http.DefaultRequestHeaders.Add("X-MicrosoftAjax", "Delta=true");
         try { return Post(set); }
         finally { http.DefaultRequestHeaders.Remove("X-MicrosoftAjax"); }
+    }
+
+    // Posts a chosen file on its own, as the AsyncFileUpload does the moment it is chosen; the page stays as it was.
+    public void Upload(string id, string file, byte[] data)
+    {
+        string page = Html;
+        Submit("Default.aspx?AsyncFileUploadID=ucSyllabusFacultyModulePlan_" + id, new(), (Uc + id, file, data));
+        Html = page;
     }
 
     public string Button(string name, string value) => Post(new() { [Uc + name] = value });

@@ -238,9 +238,6 @@
     <div class="modal-dialog modal-lg">
         <div class="modal-content">
             <asp:UpdatePanel ID="upnlFeesData" runat="server" UpdateMode="Conditional">
-                <Triggers>
-                    <asp:PostBackTrigger ControlID="btnSavePEOSub" />
-                </Triggers>
                 <ContentTemplate>
                     <div class="modal-header">
                         <asp:LinkButton ID="lnkCloseFeesSe" runat="server" CssClass="close" Text="&times;" OnClick="lnkCloseFeesSe_Click" />
