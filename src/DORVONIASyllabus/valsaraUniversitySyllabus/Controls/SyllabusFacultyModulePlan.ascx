@@ -212,7 +212,7 @@
                 </asp:TemplateField>
                 <asp:TemplateField HeaderText="Academic File">
                     <ItemTemplate>
-                        <asp:ImageButton ID="imgbtnAcademicFile" runat="server" CommandName="ViewAcademicFile" AlternateText="Academic File"
+                        <asp:ImageButton ID="imgbtnAcademicFile" runat="server" CommandName="ViewAcademicFile" ImageUrl="~/Images/AcademicFile.png" AlternateText="Academic File"
                             CommandArgument='<%# Eval("SubjectPara") + ";" + Eval("SyllabusId") %>' />
                     </ItemTemplate>
                 </asp:TemplateField>
