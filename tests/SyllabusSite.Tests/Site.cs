@@ -52,7 +52,7 @@ public sealed class Site
         return Send(http.PostAsync(path, multipart).Result);
     }
 
-    public string Post(Dictionary<string, string> set, params (string, string, byte[])[] files) => Submit("Default.aspx", set, files);
+    public string Post(Dictionary<string, string> set) => Submit("Default.aspx", set);
 
     // Clicks the nth link or postback control whose name matches the pattern.
     public string Click(string namePart, int nth = 0) => Post(new() { ["__EVENTTARGET"] = Targets(namePart)[nth] });
@@ -71,7 +71,7 @@ public sealed class Site
     public void Upload(string id, string file, byte[] data)
     {
         string page = Html;
-        Submit("Default.aspx?AsyncFileUploadID=ucSyllabusFacultyModulePlan_" + id, new(), (Uc + id, file, data));
+        Submit("Default.aspx?AsyncFileUploadID=" + Uc.Replace('$', '_') + id, new(), (Uc + id, file, data));
         Html = page;
     }
 
