@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds and serves the syllabus site on this machine.
-#   bash run.sh start   installs what the site needs, loads the database, builds stubs/ and serves the site
-#   bash run.sh test    the same, then runs the tests in tests/ against the running site
+#   bash run.sh start   installs what the site needs, loads the database where there is none, builds stubs/ and serves the site
+#   bash run.sh test    the same, but loads the database anew, then runs the tests in tests/ against the running site
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -20,8 +20,11 @@ install_packages() {
 
 load_database() {
   mariadb-admin ping >/dev/null 2>&1 || service mariadb start
-  mariadb < "$ROOT/src/DORVONIASyllabus/MELSARIXCampus.sql"
-  mariadb < "$ROOT/src/DORVONIASyllabus/SampleData.sql"
+  # start keeps the database that the site has saved into; test, or a machine without it, loads it with the sample data.
+  if [ "$1" = test ] || ! mariadb -e "USE MELSARIXCampus" 2>/dev/null; then
+    mariadb < "$ROOT/src/DORVONIASyllabus/MELSARIXCampus.sql"
+    mariadb < "$ROOT/src/DORVONIASyllabus/SampleData.sql"
+  fi
   mariadb -e "CREATE USER IF NOT EXISTS 'syllabus'@'localhost' IDENTIFIED BY 'syllabus';
     GRANT ALL ON MELSARIXCampus.* TO 'syllabus'@'localhost';"
 }
@@ -74,7 +77,7 @@ CONF
 case "${1:-}" in
   start|test)
     install_packages
-    load_database
+    load_database "$1"
     build_stubs
     serve_site
     if [ "$1" = test ]; then

@@ -129,10 +129,12 @@ BEGIN
 END //
 
 -- Mode I adds a planned date, mode U changes the dates, remarks and lab batch of one.
+-- The site doubles the quotes of remarks, as for SQL text: they are stored as typed.
 CREATE PROCEDURE procInsUpdFacultyWiseModuleTopicDatePlanning(IN EmpCode VARCHAR(20), IN ModuleTopicId VARCHAR(20), IN PlanningDate VARCHAR(20),
   IN ActualDate VARCHAR(20), IN Remarks VARCHAR(500), IN LabBatch VARCHAR(10), IN FacultyWiseModuleTopicPlanningId VARCHAR(20), IN Mode VARCHAR(1),
   IN StreamId VARCHAR(20), IN ClassId VARCHAR(20), IN SemesterID VARCHAR(20), IN AcademicYear VARCHAR(10))
 BEGIN
+  SET Remarks = REPLACE(Remarks, '''''', '''');
   IF Mode = 'I' THEN
     INSERT INTO FacultyWiseModuleTopicDatePlanning (EmpCode, ModuleTopicId, StreamId, ClassId, SemesterId, AcademicYear, PlanningDate, ActualDate, Remarks, LabBatch)
     VALUES (EmpCode, ModuleTopicId, StreamId, ClassId, SemesterID, AcademicYear, PlanningDate, NULLIF(ActualDate, ''), Remarks, LabBatch);
@@ -144,6 +146,7 @@ END //
 
 CREATE PROCEDURE procFacultySyllabusPlanVerify(IN FacultyWiseModuleTopicPlanningId VARCHAR(20), IN VerifyStatus VARCHAR(1), IN VerifiedBy VARCHAR(20), IN VerifiedRemarks VARCHAR(500))
 BEGIN
+  SET VerifiedRemarks = REPLACE(VerifiedRemarks, '''''', '''');
   UPDATE FacultyWiseModuleTopicDatePlanning p SET p.VerifyStatus = VerifyStatus, p.VerifiedBy = VerifiedBy, p.VerifiedRemarks = VerifiedRemarks, p.VerifiedDate = NOW()
   WHERE p.FacultyWiseModuleTopicPlanningId = FacultyWiseModuleTopicPlanningId;
 END //

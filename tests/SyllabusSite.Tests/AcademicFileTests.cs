@@ -28,11 +28,12 @@ public class AcademicFileTests
     }
 
     [Fact]
-    public void DownloadHandlerSendsTheNamedFileOrTheExamPapersQuestionFile()
+    public void DownloadHandlerSendsTheNamedExamFileOrTheExamPapersQuestionFileAndNothingOutsideExamPapers()
     {
         var site = new Site();
         Assert.Contains("DS Mid Semester 1 Answer", site.Get("handler/DownloadHandler.ashx?PDFPathNew=~/ExamPapers/DS-MID1-Answer.pdf"));
         Assert.Contains("DS Mid Semester 1 Question", site.Get("handler/DownloadHandler.ashx?ExamPaperDetailId=1"));
+        Assert.DoesNotContain("connectionString", site.Get("handler/DownloadHandler.ashx?PDFPathNew=~/Web.config"));
     }
 
     [Fact]

@@ -46,11 +46,12 @@ public class PlanTests
         site.Async(add.Substring(0, add.IndexOf("$grdTopicDates")) + "$upTopicDate", new()
         {
             [site.Name("txtPlanDateF")] = "27/07/2026", [site.Name("txtActualDateF")] = "28/07/2026",
-            [site.Name("txtRemarksF")] = "Lists lab", [site.Name("FTdrpLabBatch")] = "B2", ["__EVENTTARGET"] = add,
+            [site.Name("txtRemarksF")] = "Don't skip lists", [site.Name("FTdrpLabBatch")] = "B2", ["__EVENTTARGET"] = add,
         });
         Assert.Contains("|ScriptContentNoTags|alert('Record Saved Successfully.');", site.Html);
         Assert.Contains("27/07/2026", site.Html);
         Assert.Contains("28/07/2026", site.Html);
+        Assert.Contains("Don't skip lists", site.Html);
         Assert.Matches("<option selected=\"selected\" value=\"B2\">", site.Html);
     }
 
@@ -87,12 +88,12 @@ public class PlanTests
         Assert.Empty(site.Targets("lnkAssiTuto"));
         Assert.Empty(site.Targets("btnEditTopicPlan"));
         Assert.DoesNotContain("txtPlanDateF", site.Html);
-        site.Post(new() { [site.Name("txtVerifyRemarks")] = "Checked by head", ["__EVENTTARGET"] = site.Targets("btnApprovePlan")[0] });
+        site.Post(new() { [site.Name("txtVerifyRemarks")] = "Head's check", ["__EVENTTARGET"] = site.Targets("btnApprovePlan")[0] });
         Assert.Empty(site.Targets("btnApprovePlan"));
         site.Click("lnkModuleTopic");
         site.Click("lnkModuleTopic");
         Assert.Contains("Approved", site.Html);
-        Assert.Contains("Checked by head", site.Html);
+        Assert.Contains("Head's check", site.Html);
         Assert.Contains("disabled", site.Tag("txtVerifyRemarks"));
     }
 

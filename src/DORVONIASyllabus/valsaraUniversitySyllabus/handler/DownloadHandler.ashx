@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Web;
 
-// Sends an exam file: the file at PDFPathNew, or the question file of the exam paper ExamPaperDetailId.
+// Sends an exam file of ExamPapers: the file at PDFPathNew, or the question file of the exam paper ExamPaperDetailId.
 public class DownloadHandler : IHttpHandler
 {
     public void ProcessRequest(HttpContext context)
@@ -20,6 +20,14 @@ public class DownloadHandler : IHttpHandler
             SqlParameter[] aparam = new SqlParameter[1];
             aparam[0] = new SqlParameter("@ExamPaperDetailId", context.Request.QueryString["ExamPaperDetailId"]);
             FilePath = SqlHelper.ExecuteScalar(conCampus, CommandType.StoredProcedure, "procGetExamPaperDetail", aparam).ToString();
+        }
+
+        // Only a file inside the exam papers' folder is sent.
+        string ExamPapersFolder = context.Server.MapPath("~/ExamPapers").TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        if (!Path.GetFullPath(context.Server.MapPath(FilePath)).StartsWith(ExamPapersFolder))
+        {
+            context.Response.StatusCode = 404;
+            return;
         }
 
         context.Response.ContentType = "application/pdf";
