@@ -10,7 +10,7 @@ INSERT INTO Stream VALUES (1, 'B.Tech Computer'), (2, 'B.Tech Mechanical');
 INSERT INTO Subject VALUES (301, 'Data Structures'), (302, 'Operating Systems'), (401, 'Thermodynamics');
 INSERT INTO EmpWiseSubject VALUES (1, 3001, 1, 3, 1, 301, 'T', '2026', 1), (2, 3001, 1, 3, 1, 301, 'P', '2026', 1),
   (3, 3002, 1, 5, 2, 302, 'T', '2026', 1), (4, 2001, 1, 5, 2, 302, 'P', '2026', 1), (5, 4001, 2, 3, 3, 401, 'T', '2026', 1),
-  (6, 3001, 1, 5, 2, 302, 'T', '2025', 0);
+  (6, 3001, 1, 5, 2, 302, 'T', '2025', 0), (7, 2001, 1, 3, 1, 301, 'P', '2026', 1);
 INSERT INTO SyllabusModule VALUES (11, 301, 'T', 1, 'Arrays and Lists'), (12, 301, 'T', 2, 'Trees'), (13, 301, 'P', 1, 'Linked List Lab'),
   (21, 302, 'T', 1, 'Processes'), (22, 302, 'P', 1, 'Scheduling Lab'), (31, 401, 'T', 1, 'Laws of Thermodynamics');
 INSERT INTO SyllabusTopic VALUES (111, 11, 'Arrays'), (112, 11, 'Linked Lists'), (121, 12, 'Binary Trees'), (131, 13, 'Singly Linked List'),

@@ -56,6 +56,16 @@ public class PlanTests
     }
 
     [Fact]
+    public void AddedDateKeepsItsTopicsSemesterWhenATopicOfAnotherSemesterWasOpenedSince()
+    {
+        var site = Module("2001", null, "P", "lnkbtnSubject", 0);
+        site.Click("lnkbtnSubject", 1);
+        site.Click("lnkModuleTopic", 1);
+        site.Post(new() { [site.Name("txtPlanDateF")] = "03/08/2026", ["__EVENTTARGET"] = site.Targets("btnInsertTopicPlan")[0] });
+        Assert.Equal("3", Attr(site.Tag("HFSemesterID"), "value"));
+    }
+
+    [Fact]
     public void EditingADateSavesItAnEmptyPlannedDateSavesNothingAndCancelKeepsTheRow()
     {
         var site = Module("3001", null, "T", "lnkbtnSubject", 0);

@@ -1091,6 +1091,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 string ClassId = ((HiddenField)Gvrow.Cells[1].FindControl("hdnClassId")).Value.ToString();
                 string AcademicYear = ((HiddenField)Gvrow.Cells[1].FindControl("hdnAcademicYearF")).Value.ToString();
                 string SemesterID = ((HiddenField)Gvrow.Cells[1].FindControl("HFSemesterID")).Value.ToString();
+                Session["SemesterId"] = SemesterID;
 
                 HdLabClm = (HiddenField)Gvrow.Parent.Parent.Parent.FindControl("lblLabClm");
 
@@ -1148,6 +1149,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                 string ClassId = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnClassId")).Value.ToString();
                 string AcademicYear = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString().Trim();
+                Session["SemesterId"] = ((HiddenField)gvGradeExam.FooterRow.FindControl("HFSemesterID")).Value.ToString();
 
                 strTopicId = gvGradeExam.DataKeys[Gvrow.RowIndex].Value.ToString();
                 FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvGradeExam);
@@ -1191,6 +1193,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         string StreamId = ((HiddenField)gv.FooterRow.FindControl("hdnStreamId")).Value.ToString();
         string ClassId = ((HiddenField)gv.FooterRow.FindControl("hdnClassId")).Value.ToString();
         string AcademicYear = ((HiddenField)gv.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString();
+        Session["SemesterId"] = ((HiddenField)gv.FooterRow.FindControl("HFSemesterID")).Value.ToString();
         FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gv);
     }
 
@@ -1202,6 +1205,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         string StreamId = ((HiddenField)gv.FooterRow.FindControl("hdnStreamId")).Value.ToString();
         string ClassId = ((HiddenField)gv.FooterRow.FindControl("hdnClassId")).Value.ToString();
         string AcademicYear = ((HiddenField)gv.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString();
+        Session["SemesterId"] = ((HiddenField)gv.FooterRow.FindControl("HFSemesterID")).Value.ToString();
         FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gv);
     }
 
@@ -1228,6 +1232,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         string ClassId = ((Label)gv.Rows[e.RowIndex].FindControl("lblClassIdE")).Text.ToString();
         string AcademicYear = ((Label)gv.Rows[e.RowIndex].FindControl("lblAcademicYearE")).Text.ToString();
         string SemesterID = ((Label)gv.Rows[e.RowIndex].FindControl("lblSemesterIDE")).Text.ToString();
+        Session["SemesterId"] = SemesterID;
 
         string strLabBatch = "";
 
