@@ -45,8 +45,9 @@ public class QuestionBankTests
     public void SavingANewQuestionWritesItsFilesIntoTheQuestionBankFolderAndListsIt()
     {
         var site = Bank(0);
-        site.Upload("flu1Que", "array question.pdf", Pdf);
-        site.Upload("flu1Ans", "array-answer.pdf", Pdf);
+        byte[] answer = Encoding.ASCII.GetBytes("%PDF-1.1\n% answer of the same file name\n%%EOF\n");
+        site.Upload("flu1Que", "array-answer.pdf", Pdf);
+        site.Upload("flu1Ans", "array-answer.pdf", answer);
         string delta = Save(site, "1", "Define an array");
         Assert.Contains("Record Saved Successfully.", delta);
         Assert.Contains("Define an array", delta);
@@ -55,7 +56,8 @@ public class QuestionBankTests
         Assert.Contains("Define an array", site.Tag("txtQuestionTitle"));
         string answerFile = Attr(site.Tag("lnkDownloadAns"), "href");
         Assert.Contains("SyllabusQuestionBank/3001array-answer", answerFile);
-        Assert.Equal(Encoding.ASCII.GetString(Pdf), new Site().Get(answerFile.TrimStart('.', '/')));
+        Assert.Equal(Encoding.ASCII.GetString(answer), new Site().Get(answerFile.TrimStart('.', '/')));
+        Assert.Equal(Encoding.ASCII.GetString(Pdf), new Site().Get(Attr(site.Tag("lnkDownloadQue"), "href").TrimStart('.', '/')));
     }
 
     [Fact]

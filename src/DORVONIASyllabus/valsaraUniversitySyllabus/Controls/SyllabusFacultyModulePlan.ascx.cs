@@ -741,7 +741,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             if (uplEmpPhoto != null)
             {
                 _Extension = System.IO.Path.GetExtension(uplEmpPhoto.PostedFile.FileName);
-                FileNameF = hfEmpCodeQue.Value.ToString() + System.IO.Path.GetFileNameWithoutExtension(uplEmpPhoto.PostedFile.FileName).Replace(" ", "") + DateTime.Now.ToString("yyyyMMdd_hhmmss") + _Extension;
+                FileNameF = hfEmpCodeQue.Value.ToString() + System.IO.Path.GetFileNameWithoutExtension(uplEmpPhoto.PostedFile.FileName).Replace(" ", "") + DateTime.Now.ToString("yyyyMMdd_HHmmss") + FileName.Replace("FLNAME", "") + _Extension;
                 FileExtention = _Extension;
 
                 switch (_Extension.ToLower())
