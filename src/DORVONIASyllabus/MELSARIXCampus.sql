@@ -175,7 +175,7 @@ BEGIN
   END IF;
 END //
 
--- 1 saves a new question (-2 when its type holds its maximum), 2 updates one (keeping files not sent again), 3 deletes one.
+-- 1 saves a new question, 2 updates one (keeping files not sent again), either -2 when its type holds its maximum without it; 3 deletes one.
 CREATE PROCEDURE procInsUpSubjQuestionBankModuleWise(IN QueryType VARCHAR(5), IN ModuleId VARCHAR(20), IN AcademicYear VARCHAR(10), IN StreamId VARCHAR(20),
   IN SemesterId VARCHAR(20), IN ClassId VARCHAR(20), IN SubjectId VARCHAR(20), IN SubjectChapterQuestionTypeId VARCHAR(20), IN QuestionTitle VARCHAR(500),
   IN QuestionDescription TEXT, IN QuestionFile VARCHAR(300), IN QuestionFileExt VARCHAR(10), IN AnswerDescription TEXT, IN AnswerFile VARCHAR(300),
@@ -194,6 +194,11 @@ BEGIN
         QuestionDescription, QuestionFile, QuestionFileExt, AnswerDescription, AnswerFile, AnswerFileExt, EmpCode);
       SELECT LAST_INSERT_ID();
     END IF;
+  ELSEIF QueryType = '2' AND (SELECT COUNT(*) FROM SubjectChapterQuestionAnswer q WHERE q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId
+          AND q.ModuleId = ModuleId AND q.AcademicYear = AcademicYear AND q.StreamId = StreamId AND q.SemesterId = SemesterId AND q.ClassId = ClassId
+          AND q.SubjectId = SubjectId AND q.IsDelete = 0 AND q.SubjectChapterQuestionAnswerId <> SubjectChapterQuestionAnswerId)
+       >= (SELECT t.MaxQuestion FROM SubjectChapterQuestionType t WHERE t.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId) THEN
+    SELECT -2;
   ELSEIF QueryType = '2' THEN
     UPDATE SubjectChapterQuestionAnswer q SET q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId, q.QuestionTitle = QuestionTitle,
       q.QuestionDescription = QuestionDescription, q.AnswerDescription = AnswerDescription,

@@ -73,7 +73,7 @@ public class QuestionBankTests
     }
 
     [Fact]
-    public void AFileOfAnotherTypeOrATypeAtItsMaximumSavesNothing()
+    public void AFileOfAnotherTypeOrATypeAtItsMaximumSavesNothingNewOrEdited()
     {
         var site = Bank(0);
         site.Upload("flu1Que", "notes.txt", Pdf);
@@ -84,6 +84,10 @@ public class QuestionBankTests
         site.Click("lnkQueBank");
         Assert.DoesNotContain("Refused", site.Html);
         Assert.DoesNotContain("One long answer too many", site.Html);
+        Save(site, "1", "A short answer");
+        site.Click("lnkQueBank");
+        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        Assert.Contains("Maximum Question Already Enter For this Question Type.", Save(site, "2", "A short answer made long"));
     }
 
     [Fact]
