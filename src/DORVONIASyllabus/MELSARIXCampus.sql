@@ -181,24 +181,18 @@ CREATE PROCEDURE procInsUpSubjQuestionBankModuleWise(IN QueryType VARCHAR(5), IN
   IN QuestionDescription TEXT, IN QuestionFile VARCHAR(300), IN QuestionFileExt VARCHAR(10), IN AnswerDescription TEXT, IN AnswerFile VARCHAR(300),
   IN AnswerFileExt VARCHAR(10), IN EmpCode VARCHAR(20), IN SubjectChapterQuestionAnswerId VARCHAR(20))
 BEGIN
-  IF QueryType = '1' THEN
-    IF (SELECT COUNT(*) FROM SubjectChapterQuestionAnswer q WHERE q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId AND q.ModuleId = ModuleId
-          AND q.AcademicYear = AcademicYear AND q.StreamId = StreamId AND q.SemesterId = SemesterId AND q.ClassId = ClassId
-          AND q.SubjectId = SubjectId AND q.IsDelete = 0)
-       >= (SELECT t.MaxQuestion FROM SubjectChapterQuestionType t WHERE t.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId) THEN
-      SELECT -2;
-    ELSE
-      INSERT INTO SubjectChapterQuestionAnswer (ModuleId, AcademicYear, StreamId, SemesterId, ClassId, SubjectId, SubjectChapterQuestionTypeId, QuestionTitle,
-        QuestionDescription, QuestionFile, QuestionFileExt, AnswerDescription, AnswerFile, AnswerFileExt, EmpCode)
-      VALUES (ModuleId, AcademicYear, StreamId, SemesterId, ClassId, SubjectId, SubjectChapterQuestionTypeId, QuestionTitle,
-        QuestionDescription, QuestionFile, QuestionFileExt, AnswerDescription, AnswerFile, AnswerFileExt, EmpCode);
-      SELECT LAST_INSERT_ID();
-    END IF;
-  ELSEIF QueryType = '2' AND (SELECT COUNT(*) FROM SubjectChapterQuestionAnswer q WHERE q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId
+  -- A new question comes with id 0, so the count leaves out only a question being edited.
+  IF QueryType IN ('1', '2') AND (SELECT COUNT(*) FROM SubjectChapterQuestionAnswer q WHERE q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId
           AND q.ModuleId = ModuleId AND q.AcademicYear = AcademicYear AND q.StreamId = StreamId AND q.SemesterId = SemesterId AND q.ClassId = ClassId
           AND q.SubjectId = SubjectId AND q.IsDelete = 0 AND q.SubjectChapterQuestionAnswerId <> SubjectChapterQuestionAnswerId)
        >= (SELECT t.MaxQuestion FROM SubjectChapterQuestionType t WHERE t.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId) THEN
     SELECT -2;
+  ELSEIF QueryType = '1' THEN
+    INSERT INTO SubjectChapterQuestionAnswer (ModuleId, AcademicYear, StreamId, SemesterId, ClassId, SubjectId, SubjectChapterQuestionTypeId, QuestionTitle,
+      QuestionDescription, QuestionFile, QuestionFileExt, AnswerDescription, AnswerFile, AnswerFileExt, EmpCode)
+    VALUES (ModuleId, AcademicYear, StreamId, SemesterId, ClassId, SubjectId, SubjectChapterQuestionTypeId, QuestionTitle,
+      QuestionDescription, QuestionFile, QuestionFileExt, AnswerDescription, AnswerFile, AnswerFileExt, EmpCode);
+    SELECT LAST_INSERT_ID();
   ELSEIF QueryType = '2' THEN
     UPDATE SubjectChapterQuestionAnswer q SET q.SubjectChapterQuestionTypeId = SubjectChapterQuestionTypeId, q.QuestionTitle = QuestionTitle,
       q.QuestionDescription = QuestionDescription, q.AnswerDescription = AnswerDescription,
