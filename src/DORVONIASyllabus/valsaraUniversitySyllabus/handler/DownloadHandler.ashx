@@ -24,7 +24,8 @@ public class DownloadHandler : IHttpHandler
 
         // Only a file inside the exam papers' folder is sent.
         string ExamPapersFolder = context.Server.MapPath("~/ExamPapers").TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-        if (!Path.GetFullPath(context.Server.MapPath(FilePath)).StartsWith(ExamPapersFolder))
+        string FullPath = Path.GetFullPath(context.Server.MapPath(FilePath));
+        if (!FullPath.StartsWith(ExamPapersFolder))
         {
             context.Response.StatusCode = 404;
             return;
@@ -32,7 +33,7 @@ public class DownloadHandler : IHttpHandler
 
         context.Response.ContentType = "application/pdf";
         context.Response.AddHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(FilePath));
-        context.Response.TransmitFile(context.Server.MapPath(FilePath));
+        context.Response.TransmitFile(FullPath);
     }
 
     public bool IsReusable
