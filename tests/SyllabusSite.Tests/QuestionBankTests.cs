@@ -91,6 +91,22 @@ public class QuestionBankTests
     }
 
     [Fact]
+    public void ChosenFilesOutliveARefusedSaveAndAreSavedWithTheQuestion()
+    {
+        var site = Bank(0);
+        site.Upload("flu1Que", "kept-question.pdf", Pdf);
+        site.Upload("flu1Ans", "answer.docx", Pdf);
+        Assert.Contains("Please Valid File For Answer.", Save(site, "1", "Files kept"));
+        site.Upload("flu1Ans", "kept-answer.pdf", Pdf);
+        Assert.Contains("Maximum Question Already Enter For this Question Type.", Save(site, "2", "Files kept"));
+        Assert.Contains("Record Saved Successfully.", Save(site, "1", "Files kept"));
+        site.Click("lnkQueBank");
+        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        Assert.Contains("SyllabusQuestionBank/3001kept-question", Attr(site.Tag("lnkDownloadQue"), "href"));
+        Assert.Contains("SyllabusQuestionBank/3001kept-answer", Attr(site.Tag("lnkDownloadAns"), "href"));
+    }
+
+    [Fact]
     public void DeletingAQuestionRefreshesTheList()
     {
         var site = Bank(1);

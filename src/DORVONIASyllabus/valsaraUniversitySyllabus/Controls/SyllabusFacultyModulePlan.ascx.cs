@@ -736,7 +736,6 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             string strFile = "";
             string _Extension = "";
             AjaxControlToolkit.AsyncFileUpload uplEmpPhoto = (AjaxControlToolkit.AsyncFileUpload)Session[FileName];
-            Session.Remove(FileName);
 
             if (uplEmpPhoto != null)
             {
@@ -763,6 +762,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                     default:
                         IsValid = 0;
+                        Session.Remove(FileName);
                         break;
                 }
 
