@@ -30,6 +30,13 @@ public class QuestionBankTests
         return delta;
     }
 
+    // Reopens the question bank and the last question of its list for editing.
+    static void EditLastQuestion(Site site)
+    {
+        site.Click("lnkQueBank");
+        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+    }
+
     [Fact]
     public void OpeningShowsTheModuleItsQuestionsAndThePlannedCountOfEachType()
     {
@@ -51,8 +58,7 @@ public class QuestionBankTests
         string delta = Save(site, "1", "Define an array");
         Assert.Contains("Record Saved Successfully.", delta);
         Assert.Contains("Define an array", delta);
-        site.Click("lnkQueBank");
-        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        EditLastQuestion(site);
         Assert.Contains("Define an array", site.Tag("txtQuestionTitle"));
         string answerFile = Attr(site.Tag("lnkDownloadAns"), "href");
         Assert.Contains("SyllabusQuestionBank/3001array-answer", answerFile);
@@ -85,8 +91,7 @@ public class QuestionBankTests
         Assert.DoesNotContain("Refused", site.Html);
         Assert.DoesNotContain("One long answer too many", site.Html);
         Save(site, "1", "A short answer");
-        site.Click("lnkQueBank");
-        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        EditLastQuestion(site);
         Assert.Contains("Maximum Question Already Enter For this Question Type.", Save(site, "2", "A short answer made long"));
     }
 
@@ -100,8 +105,7 @@ public class QuestionBankTests
         site.Upload("flu1Ans", "kept-answer.pdf", Pdf);
         Assert.Contains("Maximum Question Already Enter For this Question Type.", Save(site, "2", "Files kept"));
         Assert.Contains("Record Saved Successfully.", Save(site, "1", "Files kept"));
-        site.Click("lnkQueBank");
-        site.Click("LnkSubjectChapterQuestionAnswerId$", site.Targets("LnkSubjectChapterQuestionAnswerId$").Count - 1);
+        EditLastQuestion(site);
         Assert.Contains("SyllabusQuestionBank/3001kept-question", Attr(site.Tag("lnkDownloadQue"), "href"));
         Assert.Contains("SyllabusQuestionBank/3001kept-answer", Attr(site.Tag("lnkDownloadAns"), "href"));
     }
