@@ -18,7 +18,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
     SqlConnection conCampus = new SqlConnection(ConfigurationManager.ConnectionStrings["MELSARIXCampusConnectionString"].ToString());
 
-    SqlConnection MELSARIXCampusCon = new SqlConnection(ConfigurationManager.ConnectionStrings["conCampus"].ToString().ToString());
+    SqlConnection MELSARIXCampusCon = new SqlConnection(ConfigurationManager.ConnectionStrings["conCampus"].ToString());
     StudentDocument SDCS = new StudentDocument();
     public bool IsHod;
     public static bool TPlanLoad;
@@ -88,9 +88,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         }
 
 
-        DataTable dtAcedmic = new DataTable();
-
-        dtAcedmic = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetAcedmicYearForSubjectScheulePlan").Tables[0];
+        DataTable dtAcedmic = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetAcedmicYearForSubjectScheulePlan").Tables[0];
         drpAcedmicYear.DataSource = dtAcedmic.DefaultView;
         drpAcedmicYear.DataTextField = "AcademicYear";
         drpAcedmicYear.DataValueField = "AcademicYear";
@@ -102,8 +100,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
         drpEmployee.DataValueField = "EmpCode";
         drpEmployee.DataTextField = "EmpName";
-        DataTable dtEmp = new DataTable();
-        dtEmp = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "MELSARIXCampus..procGetEmpcodeForSyllabusPlan", aparam).Tables[0];
+        DataTable dtEmp = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "MELSARIXCampus..procGetEmpcodeForSyllabusPlan", aparam).Tables[0];
         drpEmployee.DataSource = dtEmp;
         drpEmployee.DataBind();
         drpEmployee.SelectedIndex = 0;
@@ -129,8 +126,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
         drpEmployee.DataValueField = "EmpCode";
         drpEmployee.DataTextField = "EmpName";
-        DataTable dtEmp = new DataTable();
-        dtEmp = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "MELSARIXCampus..procGetEmpcodeForSyllabusPlan", aparam).Tables[0];
+        DataTable dtEmp = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "MELSARIXCampus..procGetEmpcodeForSyllabusPlan", aparam).Tables[0];
         drpEmployee.DataSource = dtEmp;
         drpEmployee.DataBind();
 
@@ -157,9 +153,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
         rptSyllabusSummary.ServerReport.ReportServerCredentials = new CustomReportCredentials(ConfigurationManager.AppSettings["ReportServerUserName"].ToString(), ConfigurationManager.AppSettings["ReportServerPassword"].ToString(), "");
 
-        string RptName = "";
-
-        RptName = ConfigurationManager.AppSettings["MELSARIXCampusReports"].ToString() + "SyllabusModuleTopicSummary";
+        string RptName = ConfigurationManager.AppSettings["MELSARIXCampusReports"].ToString() + "SyllabusModuleTopicSummary";
 
         rptSyllabusSummary.ProcessingMode = ProcessingMode.Remote;
         rptSyllabusSummary.Width = 800;
@@ -177,14 +171,13 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            DataTable dtSubject = new DataTable();
             SqlParameter[] aparam = new SqlParameter[4];
             aparam[0] = new SqlParameter("@EmpCode", Empcode);
             aparam[1] = new SqlParameter("@LecType", drpLecType.SelectedValue.ToString().ToUpper().Trim());
             aparam[2] = new SqlParameter("@AcademicYear", drpAcedmicYear.SelectedValue.ToString().ToUpper().Trim());
             aparam[3] = new SqlParameter("@IsActive", drpSemester.SelectedValue.ToString().ToUpper().Trim());
 
-            dtSubject = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetEmpWiseSubjectForSyllabusPlan", aparam).Tables[0];
+            DataTable dtSubject = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetEmpWiseSubjectForSyllabusPlan", aparam).Tables[0];
 
             grdSubjectSyllabusPlan.DataSource = dtSubject;
             grdSubjectSyllabusPlan.DataBind();
@@ -240,8 +233,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 {
                     grdSyllabusModule.Visible = true;
 
-                    string[] commandArgs = new string[8];
-                    commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                    string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                     string StreamId = commandArgs[0].ToString();
                     string SubjectId = commandArgs[1].ToString();
                     string SemesterId = commandArgs[2].ToString();
@@ -262,8 +254,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                     aparam[6] = new SqlParameter("@AcedmicYear", AcademicYear);
                     aparam[7] = new SqlParameter("@IsNew", "1");
 
-                    DataTable dtPara = new DataTable();
-                    dtPara = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModule", aparam).Tables[0];
+                    DataTable dtPara = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModule", aparam).Tables[0];
 
                     grdSyllabusModule.DataSource = dtPara;
                     grdSyllabusModule.DataBind();
@@ -274,8 +265,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 LinkButton lnkSubjectField = (LinkButton)(e.CommandSource as ImageButton).Parent.Parent.FindControl("lnkbtnSubject");
                 Label lblStreamName = (Label)(e.CommandSource as ImageButton).Parent.Parent.FindControl("lblStreamNameField");
 
-                string[] commandArgs = new string[8];
-                commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                 string StreamId = commandArgs[0].ToString();
                 string SubjectId = commandArgs[1].ToString();
                 string SemesterId = commandArgs[2].ToString();
@@ -293,8 +283,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 hfEmpCode.Value = EmpCode;
                 hfSyllabusId.Value = SyllabusId;
 
-                DataTable dt = new DataTable();
-                dt = SqlHelper.ExecuteDataset(conCampus, CommandType.Text, "exec procGetComboFORCourseFile 1").Tables[0];
+                DataTable dt = SqlHelper.ExecuteDataset(conCampus, CommandType.Text, "exec procGetComboFORCourseFile 1").Tables[0];
                 drpExamTypeEval.DataSource = dt;
                 drpExamTypeEval.DataTextField = "ExamType";
                 drpExamTypeEval.DataValueField = "ExamTypeID";
@@ -326,8 +315,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 GridView grdSyllabusModule = ((e.CommandSource as LinkButton).Parent.Parent as GridViewRow).FindControl("grdSyllabusModule") as GridView;
                 Image imgdivLock = ((e.CommandSource as LinkButton).Parent.Parent as GridViewRow).FindControl("imgdivLock") as Image;
 
-                string[] commandArgs = new string[8];
-                commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                 string StreamId = commandArgs[0].ToString();
                 string SubjectId = commandArgs[1].ToString();
                 string SemesterId = commandArgs[2].ToString();
@@ -429,8 +417,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 {
                     grdSyllabusTopic.Visible = true;
 
-                    string[] commandArgs = new string[8];
-                    commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                    string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                     string ModuleId = commandArgs[0].ToString().Trim();
                     string StreamId = commandArgs[1].ToString();
                     string EmpCode = commandArgs[2].ToString();
@@ -452,8 +439,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                     aparam[7] = new SqlParameter("@TypeOfLecture", LecType);
                     aparam[8] = new SqlParameter("@IsNew", "1");
 
-                    DataTable dtPara = new DataTable();
-                    dtPara = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetEmpWiseTopic", aparam).Tables[0];
+                    DataTable dtPara = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetEmpWiseTopic", aparam).Tables[0];
 
                     grdSyllabusTopic.DataSource = dtPara;
                     grdSyllabusTopic.DataBind();
@@ -466,8 +452,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 Label lblModuleNameDisp = ((e.CommandSource as LinkButton).Parent.Parent as GridViewRow).FindControl("lblModuleNameDisp") as Label;
 
                 lblQue.Text = lblModuleNameDisp.Text;
-                string[] commandArgs = new string[8];
-                commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                 string ModuleId = commandArgs[0].ToString().Trim();
                 string StreamId = commandArgs[1].ToString();
                 string EmpCode = commandArgs[2].ToString();
@@ -822,9 +807,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             aa[6] = new SqlParameter("@SubjectId", hfSubjectIdQue.Value.ToString().Trim());
             aa[7] = new SqlParameter("@Id", IDVal);
             aa[8] = new SqlParameter("@EmpCode", hfEmpCodeQue.Value.ToString().Trim());
-            DataTable dt = new DataTable();
-
-            dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModuleWiseQuestion", aa).Tables[0];
+            DataTable dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModuleWiseQuestion", aa).Tables[0];
             return dt;
         }
         catch
@@ -949,7 +932,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 HiddenField hdnStreamId = (HiddenField)gv.FooterRow.FindControl("hdnStreamId");
                 hdnStreamId.Value = StreamId;
 
-                HiddenField HFSemesterID = (HiddenField)gv.FooterRow.FindControl("HFSemesterID") as HiddenField;
+                HiddenField HFSemesterID = (HiddenField)gv.FooterRow.FindControl("HFSemesterID");
                 HFSemesterID.Value = Session["SemesterId"].ToString().Trim();
 
 
@@ -1078,7 +1061,6 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
                 gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
-                UpdatePanel gvGradeExamup = (UpdatePanel)Gvrow.Parent.Parent.Parent.Parent.FindControl("upTopicDate");
 
                 #region Code
 
@@ -1134,8 +1116,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             if (e.CommandArgument != string.Empty)
             {
-                string[] commandArgs = new string[2];
-                commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
+                string[] commandArgs = e.CommandArgument.ToString().Split(new char[] { ';' });
                 string FacultyWiseModuleTopicPlanningId = commandArgs[0].ToString();
                 string StreamId = commandArgs[1].ToString();
 
@@ -1145,7 +1126,6 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
                 gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
-                UpdatePanel gvGradeExamup = (UpdatePanel)Gvrow.Parent.Parent.Parent.Parent.FindControl("upTopicDate");
 
                 string ClassId = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnClassId")).Value.ToString();
                 string AcademicYear = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString().Trim();
@@ -1163,7 +1143,6 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
             gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
-            UpdatePanel gvGradeExamup = (UpdatePanel)Gvrow.Parent.Parent.Parent.Parent.FindControl("upTopicDate");
 
             string FacultyWiseModuleTopicPlanningId = ((Label)Gvrow.Cells[1].FindControl("lblFacultyWiseModuleTopicPlanningId")).Text.ToString();
 
@@ -1212,7 +1191,6 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     protected void grdTopicDates_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         GridView gv = sender as GridView;
-        UpdatePanel gvGradeExamup = (UpdatePanel)gv.Parent.FindControl("upTopicDate");
 
         #region Code
         string strPlanDate = ((TextBox)gv.Rows[e.RowIndex].FindControl("txtPlanDateE")).Text.ToString().Trim();
@@ -1345,9 +1323,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     public void ReportPre(string Empcode, string SubjectId, string StreamId, string SemesterId, string AcademicYear, string ClassId, ReportViewer rptViewer, string RptName, string SubjectName, string StreamName)
     {
         rptViewer.ServerReport.ReportServerUrl = new Uri(ConfigurationManager.AppSettings["ReportServerAddress"].ToString());
-        string RptPath = "";
-
-        RptPath = ConfigurationManager.AppSettings["MELSARIXCampusReports"].ToString() + RptName;
+        string RptPath = ConfigurationManager.AppSettings["MELSARIXCampusReports"].ToString() + RptName;
 
         rptViewer.ServerReport.ReportServerCredentials = new CustomReportCredentials(ConfigurationManager.AppSettings["ReportServerUserName"].ToString(), ConfigurationManager.AppSettings["ReportServerPassword"].ToString(), "");
 
@@ -1489,8 +1465,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         aparam[4] = new SqlParameter("@ExamTypeID", drpExamTypeEval.SelectedValue.ToString().Trim());
         aparam[5] = new SqlParameter("@SubjectID", hfSubjectIdAtt.Value.ToString().Trim());
 
-        DataTable dt = new DataTable();
-        dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetPaperDetailForClass", aparam).Tables[0];
+        DataTable dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetPaperDetailForClass", aparam).Tables[0];
 
         if (dt.Rows.Count > 0)
         {
@@ -1688,10 +1663,9 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             string LoginType = Session["UserType"].ToString();
 
-            int DocumentId = 0;
             int MarkAsRead = 0;
 
-            DocumentId = Convert.ToInt32(DataBinder.Eval(e.Row.DataItem, "DocumentId"));
+            int DocumentId = Convert.ToInt32(DataBinder.Eval(e.Row.DataItem, "DocumentId"));
 
             string DocumentType = DataBinder.Eval(e.Row.DataItem, "DocumentType").ToString();
 
