@@ -19,7 +19,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     SqlConnection conCampus = new SqlConnection(ConfigurationManager.ConnectionStrings["MELSARIXCampusConnectionString"].ToString());
 
     SqlConnection MELSARIXCampusCon = new SqlConnection(ConfigurationManager.ConnectionStrings["conCampus"].ToString());
-    StudentDocument SDCS = new StudentDocument();
+    StudentDocument objStudentDocument = new StudentDocument();
     public bool IsHod;
     public static bool TPlanLoad;
     public static bool LPlanLoad;
@@ -198,9 +198,9 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                 DataTable dtPara = (gvsndr.DataSource) as DataTable;
 
-                string WhatView = dtPara.Rows[e.Row.RowIndex][2].ToString();
+                string SubjectEmpCode = dtPara.Rows[e.Row.RowIndex][2].ToString();
 
-                if (WhatView.Trim() != Session["EmpCode"].ToString().Trim())
+                if (SubjectEmpCode.Trim() != Session["EmpCode"].ToString().Trim())
                 {
                     LinkButton lnkLock = (LinkButton)e.Row.FindControl("lnkLock");
                     lnkLock.Enabled = false;
@@ -540,8 +540,8 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             ClearControlQueBank();
             LinkButton lnkbtnresult = sender as LinkButton;
-            string FID = lnkbtnresult.CommandArgument;
-            DataTable dt = getCommonDTForQueAns("2", FID);
+            string QuestionAnswerId = lnkbtnresult.CommandArgument;
+            DataTable dt = getCommonDTForQueAns("2", QuestionAnswerId);
 
             if (dt.Rows.Count > 0)
             {
@@ -575,9 +575,9 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            LinkButton LnkFeesDetailId = sender as LinkButton;
-            string FID = LnkFeesDetailId.CommandArgument;
-            hfSubjectChapterQuestionAnswerIdQue.Value = FID;
+            LinkButton lnkbtnDelete = sender as LinkButton;
+            string QuestionAnswerId = lnkbtnDelete.CommandArgument;
+            hfSubjectChapterQuestionAnswerIdQue.Value = QuestionAnswerId;
             int check = SaveMeQue("3", "", "", "", "");
             if (check > 0)
             {
@@ -602,8 +602,8 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             string FileNameF = "";
             string FileExtentionF = "";
-            string fileName2 = "";
-            string fileExtension2 = "";
+            string FileNameAns = "";
+            string FileExtentionAns = "";
 
 
             int IsValid = 0;
@@ -615,7 +615,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 return;
             }
 
-            Byte[] buffData2 = GetBufferByteForFile("FLNAMEAns", out IsValid, out fileName2, out fileExtension2);
+            Byte[] buffDataAns = GetBufferByteForFile("FLNAMEAns", out IsValid, out FileNameAns, out FileExtentionAns);
 
             if (IsValid == 0)
             {
@@ -628,9 +628,9 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 System.IO.File.WriteAllBytes(System.IO.Path.Combine(SyllabusQuestionBankFile, FileNameF), buffData);                
             }
 
-            if (buffData2 != null)
+            if (buffDataAns != null)
             {
-                System.IO.File.WriteAllBytes(System.IO.Path.Combine(SyllabusQuestionBankFile, fileName2), buffData2);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(SyllabusQuestionBankFile, FileNameAns), buffDataAns);
             }
 
             string QueryType = "2";
@@ -639,7 +639,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                 QueryType = "1";
             }
 
-            int check = SaveMeQue(QueryType, FileNameF, FileExtentionF, fileName2, fileExtension2);
+            int check = SaveMeQue(QueryType, FileNameF, FileExtentionF, FileNameAns, FileExtentionAns);
 
             if (check == -2)
             {
@@ -720,12 +720,12 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             string strFile = "";
             string _Extension = "";
-            AjaxControlToolkit.AsyncFileUpload uplEmpPhoto = (AjaxControlToolkit.AsyncFileUpload)Session[FileName];
+            AjaxControlToolkit.AsyncFileUpload uplQueAnsFile = (AjaxControlToolkit.AsyncFileUpload)Session[FileName];
 
-            if (uplEmpPhoto != null)
+            if (uplQueAnsFile != null)
             {
-                _Extension = System.IO.Path.GetExtension(uplEmpPhoto.PostedFile.FileName);
-                FileNameF = hfEmpCodeQue.Value.ToString() + System.IO.Path.GetFileNameWithoutExtension(uplEmpPhoto.PostedFile.FileName).Replace(" ", "") + DateTime.Now.ToString("yyyyMMdd_HHmmss") + FileName.Replace("FLNAME", "") + _Extension;
+                _Extension = System.IO.Path.GetExtension(uplQueAnsFile.PostedFile.FileName);
+                FileNameF = hfEmpCodeQue.Value.ToString() + System.IO.Path.GetFileNameWithoutExtension(uplQueAnsFile.PostedFile.FileName).Replace(" ", "") + DateTime.Now.ToString("yyyyMMdd_HHmmss") + FileName.Replace("FLNAME", "") + _Extension;
                 FileExtention = _Extension;
 
                 switch (_Extension.ToLower())
@@ -751,7 +751,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
                         break;
                 }
 
-                buffData = uplEmpPhoto.GetBytesFromStream(uplEmpPhoto.FileContent);
+                buffData = uplQueAnsFile.GetBytesFromStream(uplQueAnsFile.FileContent);
 
                 FileExtention = strFile;
             }
@@ -797,17 +797,17 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            SqlParameter[] aa = new SqlParameter[9];
-            aa[0] = new SqlParameter("@QueryType", QueryType);
-            aa[1] = new SqlParameter("@ModuleId", hfModuleIdQue.Value.ToString().Trim());
-            aa[2] = new SqlParameter("@AcademicYear", hfAcademicYearQue.Value.ToString().Trim());
-            aa[3] = new SqlParameter("@StreamId", hfStreamIdQue.Value.ToString().Trim());
-            aa[4] = new SqlParameter("@SemesterId", hfSemesterIdQue.Value.ToString().Trim());
-            aa[5] = new SqlParameter("@ClassId", hfClassIdQue.Value.ToString().Trim());
-            aa[6] = new SqlParameter("@SubjectId", hfSubjectIdQue.Value.ToString().Trim());
-            aa[7] = new SqlParameter("@Id", IDVal);
-            aa[8] = new SqlParameter("@EmpCode", hfEmpCodeQue.Value.ToString().Trim());
-            DataTable dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModuleWiseQuestion", aa).Tables[0];
+            SqlParameter[] aparam = new SqlParameter[9];
+            aparam[0] = new SqlParameter("@QueryType", QueryType);
+            aparam[1] = new SqlParameter("@ModuleId", hfModuleIdQue.Value.ToString().Trim());
+            aparam[2] = new SqlParameter("@AcademicYear", hfAcademicYearQue.Value.ToString().Trim());
+            aparam[3] = new SqlParameter("@StreamId", hfStreamIdQue.Value.ToString().Trim());
+            aparam[4] = new SqlParameter("@SemesterId", hfSemesterIdQue.Value.ToString().Trim());
+            aparam[5] = new SqlParameter("@ClassId", hfClassIdQue.Value.ToString().Trim());
+            aparam[6] = new SqlParameter("@SubjectId", hfSubjectIdQue.Value.ToString().Trim());
+            aparam[7] = new SqlParameter("@Id", IDVal);
+            aparam[8] = new SqlParameter("@EmpCode", hfEmpCodeQue.Value.ToString().Trim());
+            DataTable dt = SqlHelper.ExecuteDataset(conCampus, CommandType.StoredProcedure, "procGetSyllabusModuleWiseQuestion", aparam).Tables[0];
             return dt;
         }
         catch
@@ -1026,16 +1026,16 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
             TextBox txtremarksdate = (TextBox)e.Row.FindControl("txtVerifyRemarks");
             LinkButton ApprovePlan = (LinkButton)e.Row.FindControl("btnApprovePlan");
-            LinkButton btnUpdatePni = (LinkButton)e.Row.FindControl("btnEditTopicPlan");
-            LinkButton btnDeletePni = (LinkButton)e.Row.FindControl("btnDeleteTopicPlan");
+            LinkButton btnEditTopicPlan = (LinkButton)e.Row.FindControl("btnEditTopicPlan");
+            LinkButton btnDeleteTopicPlan = (LinkButton)e.Row.FindControl("btnDeleteTopicPlan");
 
             if (ApprovePlan != null && DataBinder.Eval(e.Row.DataItem, "VerifiedBy").ToString().Trim() != "")
             {
                 ApprovePlan.Enabled = false;
                 txtremarksdate.Enabled = false;
-                btnUpdatePni.Enabled = false;
-                btnDeletePni.Enabled = false;
-                btnDeletePni.OnClientClick = "";
+                btnEditTopicPlan.Enabled = false;
+                btnDeleteTopicPlan.Enabled = false;
+                btnDeleteTopicPlan.OnClientClick = "";
             }
         }
     }
@@ -1043,7 +1043,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     protected void grdTopicDates_RowCommand(object sender, GridViewCommandEventArgs e)
     {
         GridViewRow Gvrow;
-        GridView gvGradeExam;
+        GridView gvTopicDates;
         string strPlanDate = "";
         string strActualDate = "";
         string strRemarks = "";
@@ -1060,7 +1060,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             {
                 Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
-                gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
+                gvTopicDates = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
 
                 #region Code
 
@@ -1103,7 +1103,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                 #endregion
 
-                FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvGradeExam);
+                FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvTopicDates);
                 updForList.Update();
                 System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, GetType(), "Success", "alert('Record Saved Successfully.');", true);
             }
@@ -1125,14 +1125,14 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
 
                 Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
-                gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
+                gvTopicDates = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
 
-                string ClassId = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnClassId")).Value.ToString();
-                string AcademicYear = ((HiddenField)gvGradeExam.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString().Trim();
-                Session["SemesterId"] = ((HiddenField)gvGradeExam.FooterRow.FindControl("HFSemesterID")).Value.ToString();
+                string ClassId = ((HiddenField)gvTopicDates.FooterRow.FindControl("hdnClassId")).Value.ToString();
+                string AcademicYear = ((HiddenField)gvTopicDates.FooterRow.FindControl("hdnAcademicYearF")).Value.ToString().Trim();
+                Session["SemesterId"] = ((HiddenField)gvTopicDates.FooterRow.FindControl("HFSemesterID")).Value.ToString();
 
-                strTopicId = gvGradeExam.DataKeys[Gvrow.RowIndex].Value.ToString();
-                FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvGradeExam);
+                strTopicId = gvTopicDates.DataKeys[Gvrow.RowIndex].Value.ToString();
+                FillTopicDateGrid(Session["EmpCode"].ToString().Trim(), strTopicId, StreamId, ClassId, AcademicYear, gvTopicDates);
                 updForList.Update();
 
                 return;
@@ -1142,7 +1142,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
         {
             Gvrow = (GridViewRow)(((LinkButton)e.CommandSource).NamingContainer);
 
-            gvGradeExam = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
+            gvTopicDates = (GridView)Gvrow.Parent.Parent.Parent.FindControl("grdTopicDates");
 
             string FacultyWiseModuleTopicPlanningId = ((Label)Gvrow.Cells[1].FindControl("lblFacultyWiseModuleTopicPlanningId")).Text.ToString();
 
@@ -1555,7 +1555,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            DataTable dt = SDCS.ReturanSearch1Datatable(StreamId, "0", SemesterId, SubjectID.ToString(), "0", hfEmpCode.Value, "6", spnLectureType.InnerText, hfAcademicYearAtt.Value);
+            DataTable dt = objStudentDocument.ReturanSearch1Datatable(StreamId, "0", SemesterId, SubjectID.ToString(), "0", hfEmpCode.Value, "6", spnLectureType.InnerText, hfAcademicYearAtt.Value);
 
             return dt;
         }
@@ -1627,7 +1627,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
     {
         try
         {
-            DataTable dt = SDCS.ReturanDatatable(StreamId, "0", SemesterId, hfSubjectIdAtt.Value, DocumentTypeID, hfEmpCode.Value, "3", spnLectureType.InnerText, hfAcademicYearAtt.Value, "E");
+            DataTable dt = objStudentDocument.ReturanDatatable(StreamId, "0", SemesterId, hfSubjectIdAtt.Value, DocumentTypeID, hfEmpCode.Value, "3", spnLectureType.InnerText, hfAcademicYearAtt.Value, "E");
 
             return dt;
         }
@@ -1644,7 +1644,7 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             try
             {
                 string SemesterId = hfSemIdAtt.Value;
-                DataTable dtSemester = SDCS.ReturanSearchDatatable("0", SemesterId, "0", SelectedSubjectId.ToString(), hfAcademicYearAtt.Value, "0", hfEmpCode.Value, LectureType, "5");
+                DataTable dtSemester = objStudentDocument.ReturanSearchDatatable("0", SemesterId, "0", SelectedSubjectId.ToString(), hfAcademicYearAtt.Value, "0", hfEmpCode.Value, LectureType, "5");
                 dlSemesterWise.DataSource = dtSemester;
                 dlSemesterWise.DataBind();
             }
@@ -1696,11 +1696,11 @@ public partial class Controls_SyllabusFacultyModulePlan : System.Web.UI.UserCont
             if (CommandName == "Mark As Read" || CommandName == "Mark As UnRead")
             {
                 string ActionType = "0";
-                SDCS.InsertMarkAsReadDoc(CommandArgument, Session["EmpCode"].ToString(), ActionType, LoginType);
+                objStudentDocument.InsertMarkAsReadDoc(CommandArgument, Session["EmpCode"].ToString(), ActionType, LoginType);
             }
             else if (CommandName == "Delete1")
             {
-                SDCS.DeleteAcademicDocument(CommandArgument);
+                objStudentDocument.DeleteAcademicDocument(CommandArgument);
                 GetDocumentTypeNameEmp(Convert.ToInt32(this.ViewState["SelectedSubjectId"].ToString()), spnLectureType.InnerText);
             }
 
